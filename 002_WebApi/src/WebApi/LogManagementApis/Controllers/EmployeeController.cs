@@ -1,5 +1,4 @@
 using LogManagementModels.Employee;
-using LogManagementModels.Vehicle;
 using LogManagementServices.Common;
 using Microsoft.AspNetCore.Mvc;
 namespace LogManagementApis.Controllers

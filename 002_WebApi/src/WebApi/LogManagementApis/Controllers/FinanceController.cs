@@ -1,7 +1,6 @@
 using LogManagementModels.Common;
 using LogManagementModels.Employee;
 using LogManagementModels.Finance;
-using LogManagementModels.Vehicle;
 using LogManagementServices.Common;
 using Microsoft.AspNetCore.Mvc;
 using System;

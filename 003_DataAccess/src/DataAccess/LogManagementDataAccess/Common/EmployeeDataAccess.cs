@@ -80,17 +80,17 @@ public class EmployeeDataAccess
         {
             MySqlParameter[] parameters = 
             {
-                    new MySqlParameter(parameterName: "@p_emp_id", value: data.emp_id),
-                    new MySqlParameter(parameterName: "@p_nic", value: data.nic ?? (object)DBNull.Value),
-                    new MySqlParameter(parameterName: "@p_f_name", value: data.f_name ?? (object)DBNull.Value),
-                    new MySqlParameter(parameterName: "@p_l_name", value: data.l_name ?? (object)DBNull.Value),
-                    new MySqlParameter(parameterName: "@p_emp_type_id",value : data.emp_type_id),
-                    new MySqlParameter(parameterName: "@p_address", value: data.address ?? (object)DBNull.Value),
-                    new MySqlParameter(parameterName: "@p_tp_no", value: data.tp_no ?? (object)DBNull.Value),
-                    new MySqlParameter(parameterName: "@p_e_mail",value : data.e_mail ?? (object)DBNull.Value),
+                    new MySqlParameter(name: "@p_emp_id", value: data.emp_id),
+                    new MySqlParameter(name: "@p_nic", value: data.nic ?? (object)DBNull.Value),
+                    new MySqlParameter(name: "@p_f_name", value: data.f_name ?? (object)DBNull.Value),
+                    new MySqlParameter(name: "@p_l_name", value: data.l_name ?? (object)DBNull.Value),
+                    new MySqlParameter(name: "@p_emp_type_id",value : data.emp_type_id),
+                    new MySqlParameter(name: "@p_address", value: data.address ?? (object)DBNull.Value),
+                    new MySqlParameter(name: "@p_tp_no", value: data.tp_no ?? (object)DBNull.Value),
+                    new MySqlParameter(name: "@p_e_mail",value : data.e_mail ?? (object)DBNull.Value),
 
 
-                    new MySqlParameter(parameterName: "@p_in_use", value: data.in_use),
+                    new MySqlParameter(name: "@p_in_use", value: data.in_use),
                 };
 
             var x = await _dbContext.Database.ExecuteSqlRawAsync("CALL saveEmployee(@p_emp_id,@p_nic,@p_f_name,@p_l_name,@p_emp_type_id,@p_address,@p_tp_no,@p_e_mail,@p_in_use)",parameters);
@@ -111,7 +111,7 @@ public class EmployeeDataAccess
         {
             MySqlParameter[] parameters =
             {
-            new MySqlParameter(parameterName: "@p_emp_id", value: empId) };
+            new MySqlParameter(name: "@p_emp_id", value: empId) };
 
 
             int count = await _dbContext.Database.ExecuteSqlRawAsync($"CALL deleteEmployee(@p_emp_id)", parameters);

@@ -122,7 +122,7 @@ namespace LogManagementDataAccess.LogManagement
             {
                 MySqlParameter[] parameters =
                 {
-                    new MySqlParameter(parameterName: "@user_id",value : user_id),
+                    new MySqlParameter(name: "@user_id",value : user_id),
 
                 };
               List<LogManageDataListModel> data = await _dbContext.LogManageDataList
@@ -142,8 +142,8 @@ namespace LogManagementDataAccess.LogManagement
             {
                 MySqlParameter[] parameters =
                 {
-                    new MySqlParameter(parameterName: "@p_filterText",value : filter_text),
-                    new MySqlParameter(parameterName: "@p_user_id",value : user_id),
+                    new MySqlParameter(name: "@p_filterText",value : filter_text),
+                    new MySqlParameter(name: "@p_user_id",value : user_id),
 
                 };
                 List<LogManageDataListModel> data = await _dbContext.LogManageDataList
@@ -194,8 +194,8 @@ namespace LogManagementDataAccess.LogManagement
             {
                 MySqlParameter[] parameters =
                        {
-                    new MySqlParameter(parameterName: "@p_from_date",value : fromdate),
-                    new MySqlParameter(parameterName: "@p_to_date",value : todate),
+                    new MySqlParameter(name: "@p_from_date",value : fromdate),
+                    new MySqlParameter(name: "@p_to_date",value : todate),
 
                 };
                 List<DashboardSummaryModel> data = await _dbContext.DashboardSummary
@@ -215,8 +215,8 @@ namespace LogManagementDataAccess.LogManagement
             {
                 MySqlParameter[] parameters =
                 {
-                    new MySqlParameter(parameterName: "@p_from_date",value : fromdate),
-                    new MySqlParameter(parameterName: "@p_to_date",value : todate),
+                    new MySqlParameter(name: "@p_from_date",value : fromdate),
+                    new MySqlParameter(name: "@p_to_date",value : todate),
 
                 };
                 List<LogManageDataListModel> data = await _dbContext.LogManageDataList

@@ -1,0 +1,8 @@
+using Microsoft.EntityFrameworkCore;
+
+namespace LogManagementModels.Report;
+
+[Keyless]
+public class OperationDailyExpensesReportModel
+{
+}

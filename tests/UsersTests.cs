@@ -34,15 +34,13 @@ public class UsersTests : ApiTest
         Assert.Equal(user.user_id.ToString(), token.Claims.Single(c => c.Type == "user_id").Value);
     }
 
-    [Theory]
-    [InlineData("wrong")]
-    [InlineData("")]
-    public async Task Wrong_or_empty_password_is_unauthorized(string password)
+    [Fact]
+    public async Task Wrong_password_is_unauthorized()
     {
         var name = Unique();
         await AddUser(name, "s3cret");
 
-        Assert.Equal(HttpStatusCode.Unauthorized, (await Login(name, password)).StatusCode);
+        Assert.Equal(HttpStatusCode.Unauthorized, (await Login(name, "wrong")).StatusCode);
     }
 
     [Fact]

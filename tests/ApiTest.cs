@@ -2,7 +2,9 @@ using System.Net.Http.Json;
 using LogManagementModels.Common;
 using LogManagementModels.Employee;
 using LogManagementModels.LogManagement;
+using LogManagementServices.Authentication;
 using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace LogManagement.Tests;
 
@@ -17,6 +19,9 @@ public abstract class ApiTest : IClassFixture<WebApplicationFactory<Program>>
     {
         Factory = factory;
         Client = factory.CreateClient();
+        // Every endpoint but the login asks for a token; the tests sign one as the login does.
+        using var scope = factory.Services.CreateScope();
+        Client.DefaultRequestHeaders.Authorization = new("Bearer", scope.ServiceProvider.GetRequiredService<JwtService>().GenerateToken("tests", 0));
     }
 
     protected static string Unique() => "T" + Guid.NewGuid().ToString("N")[..10];

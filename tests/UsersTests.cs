@@ -35,6 +35,19 @@ public class UsersTests : ApiTest
     }
 
     [Fact]
+    public async Task Endpoints_refuse_a_request_without_the_login_token()
+    {
+        var name = Unique();
+        await AddUser(name, "s3cret");
+        var client = Factory.CreateClient();
+        Assert.Equal(HttpStatusCode.Unauthorized, (await client.GetAsync("api/Users/GetUsersList")).StatusCode);
+
+        var body = await (await Login(name, "s3cret")).Content.ReadFromJsonAsync<JsonElement>();
+        client.DefaultRequestHeaders.Authorization = new("Bearer", body.GetProperty("token").GetString());
+        Assert.Equal(HttpStatusCode.OK, (await client.GetAsync("api/Users/GetUsersList")).StatusCode);
+    }
+
+    [Fact]
     public async Task Wrong_password_is_unauthorized()
     {
         var name = Unique();

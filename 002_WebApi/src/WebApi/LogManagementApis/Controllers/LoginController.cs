@@ -1,6 +1,7 @@
 using LogManagementModels.Common;
 using LogManagementServices.Authentication;
 using LogManagementServices.Common;
+using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 namespace LogManagementApis.Controllers
 {
@@ -18,6 +19,7 @@ namespace LogManagementApis.Controllers
         // The body carries user_name and user_pwd.
         [Route("api/[controller]/GetUserLoginData")]
         [HttpPost]
+        [AllowAnonymous]
         public async Task<IActionResult> GetUserLoginData([FromBody] UserAddEditModel model)
         {
             var data = await _loginService.GetUserLoginData(model.user_name ?? "", model.user_pwd ?? "");

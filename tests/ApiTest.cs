@@ -8,7 +8,7 @@ using Microsoft.Extensions.DependencyInjection;
 
 namespace LogManagement.Tests;
 
-// Calls the Web API in process, against the MariaDB that 003_DataAccess/db/setup.sh started.
+// Calls the Web API in process, against the MariaDB that LogManagementDataAccess/db/setup.sh started.
 // Each test makes its own rows, with names and dates that no other test uses.
 public abstract class ApiTest : IClassFixture<WebApplicationFactory<Program>>
 {

@@ -1,6 +1,5 @@
 using System.Security.Cryptography;
 using System.Text;
-using Convert = System.Convert;
 
 namespace EncryptDecrypt;
 
@@ -12,36 +11,32 @@ public class Helper
 
     public static string Encrypt(string text)
     {
-        string key = Key;
-        string iv = IV;
-        var keyBytes = Convert.FromBase64String(key);
-        var ivBytes = Convert.FromBase64String(iv);
+        var keyBytes = Convert.FromBase64String(Key);
+        var ivBytes = Convert.FromBase64String(IV);
         var body = Encoding.UTF8.GetBytes(text);
         using (var aesManaged = Aes.Create())
         {
             aesManaged.Key = keyBytes;
             aesManaged.IV = ivBytes;
             aesManaged.Mode = CipherMode.CBC;
-            var securityKey = aesManaged.CreateEncryptor().TransformFinalBlock(body, 0, body.Length); 
-            return Convert.ToBase64String(securityKey);
+            var cipherBytes = aesManaged.CreateEncryptor().TransformFinalBlock(body, 0, body.Length); 
+            return Convert.ToBase64String(cipherBytes);
         }
     }
 
 
-    public static string Decript(string securityKey)
+    public static string Decript(string cipherText)
     {
-        string key = Key;
-        string iv = IV;
-        var keyBytes = Convert.FromBase64String(key);
-        var ivBytes = Convert.FromBase64String(iv);
-        var fromBase64String = Convert.FromBase64String(securityKey);
+        var keyBytes = Convert.FromBase64String(Key);
+        var ivBytes = Convert.FromBase64String(IV);
+        var cipherBytes = Convert.FromBase64String(cipherText);
         using (var aesManaged = Aes.Create())
         {
             aesManaged.Key = keyBytes;
             aesManaged.IV = ivBytes;
             aesManaged.Mode = CipherMode.CBC;
-            var transformFinalBlock = aesManaged.CreateDecryptor().TransformFinalBlock(fromBase64String, 0, fromBase64String.Length);
-            return Encoding.UTF8.GetString(transformFinalBlock);
+            var body = aesManaged.CreateDecryptor().TransformFinalBlock(cipherBytes, 0, cipherBytes.Length);
+            return Encoding.UTF8.GetString(body);
         }
     }
 }

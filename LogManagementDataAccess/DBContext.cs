@@ -39,7 +39,7 @@ public class DBContext : DbContext
 
     public DbSet<OperationDailyReportModel> OperationDailyReport { get; set; }
 
-    public DbSet<OperationDailyExpensesReportModel> OperationDailyExpensesRepor { get; set; }
+    public DbSet<OperationDailyExpensesReportModel> OperationDailyExpensesReport { get; set; }
 
     public DbSet<InsuranceListModel> InsuranceList { get; set; }
 

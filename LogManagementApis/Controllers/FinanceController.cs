@@ -58,9 +58,9 @@ namespace LogManagementApis.Controllers
 
         [Route("api/[controller]/DeleteFinance")]
         [HttpPost]
-        public async Task<int> DeleteFinance([FromBody] int insId)
+        public async Task<int> DeleteFinance([FromBody] int finId)
         {
-            var data = await _financeServices.DeleteFinance(insId);
+            var data = await _financeServices.DeleteFinance(finId);
 
             return data;
         }

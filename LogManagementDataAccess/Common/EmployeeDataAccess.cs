@@ -93,9 +93,9 @@ public class EmployeeDataAccess
                     new MySqlParameter(name: "@p_in_use", value: data.in_use),
                 };
 
-            var x = await _dbContext.Database.ExecuteSqlRawAsync("CALL saveEmployee(@p_emp_id,@p_nic,@p_f_name,@p_l_name,@p_emp_type_id,@p_address,@p_tp_no,@p_e_mail,@p_in_use)",parameters);
+            int rowsAffected = await _dbContext.Database.ExecuteSqlRawAsync("CALL saveEmployee(@p_emp_id,@p_nic,@p_f_name,@p_l_name,@p_emp_type_id,@p_address,@p_tp_no,@p_e_mail,@p_in_use)",parameters);
 
-            return x;
+            return rowsAffected;
 
         }
         catch (Exception ex)

@@ -30,7 +30,7 @@ namespace LogManagementServices.Authentication
                 _config["Jwt:Issuer"],
                 _config["Jwt:Audience"],
                 claims,
-                expires: DateTime.Now.AddHours(2.0),
+                expires: DateTime.Now.AddHours(2),
                 signingCredentials: creds
             );
 

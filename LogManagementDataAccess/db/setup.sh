@@ -30,7 +30,7 @@ done
 # user "admin" with every access, its password encrypted as EncryptDecrypt.Helper does, with the Encryption
 # settings that the program reads (Encryption__Key and Encryption__IV, else LogManagementApis/appsettings.json).
 if [ -n "${LMS_ADMIN_PASSWORD:-}" ]; then
-    setting() { python3 -c 'import json, os, sys; print(os.environ.get("Encryption__" + sys.argv[2]) or json.load(open(sys.argv[1]))["Encryption"][sys.argv[2]])' ../../LogManagementApis/appsettings.json "$1" | base64 -d | od -An -vtx1 | tr -d ' \n'; }
+    setting() { python3 -c 'import base64, json, os, sys; print(base64.b64decode(os.environ.get("Encryption__" + sys.argv[2]) or json.load(open(sys.argv[1]))["Encryption"][sys.argv[2]]).hex())' ../../LogManagementApis/appsettings.json "$1"; }
     password=$(printf %s "$LMS_ADMIN_PASSWORD" | openssl enc -aes-256-cbc -K "$(setting Key)" -iv "$(setting IV)" | base64 -w0)
     mariadb lms -e "CALL saveEmployee(-1, NULL, 'Admin', '', 3, NULL, NULL, NULL, 1);
         CALL saveUsers(-1, 'admin', '$password', LAST_INSERT_ID(), 1, 1, 1, 1, 1, 1, 1, 1, NULL);"
